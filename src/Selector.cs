@@ -39,7 +39,7 @@ public class Selector
     /// Duck-typed so callers resolve members on the returned object at run time.
     /// </summary>
     [global::Boo.Lang.DuckTypedAttribute()]
-    public virtual object getGameObject()
+    public virtual dynamic getGameObject()
     {
         return _gameObject;
     }

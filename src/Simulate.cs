@@ -11,7 +11,7 @@ public class Simulate
     /// Only raises the shared flags; gunpowder.Update counts the duration down once per frame, then
     /// calls the callback and reloads the scene.
     /// </summary>
-    public virtual void movement(object direction, object duration, object callback)
+    public virtual void movement(object direction, object duration, System.Action callback)
     {
         global::gunpowder.simulation = true;
         global::gunpowder.simulationDuration = duration;

@@ -10,9 +10,9 @@ public class gunpowder : UnityEngine.MonoBehaviour
 {
     public delegate object LoadScene(object name);
 
-    public delegate int BeforeEach(object func);
+    public delegate int BeforeEach(System.Action func);
 
-    public delegate void Context(object name, object func);
+    public delegate void Context(object name, System.Action func);
 
     public delegate global::Matcher Expect(object actual);
 
@@ -108,7 +108,7 @@ public class gunpowder : UnityEngine.MonoBehaviour
     /// <summary>
     /// A disabled spec is counted as pending; its body is never run.
     /// </summary>
-    public virtual void xit(object name, object func)
+    public virtual void xit(object name, System.Action func)
     {
         it(name);
     }
@@ -117,7 +117,7 @@ public class gunpowder : UnityEngine.MonoBehaviour
     /// Copies the current befores, so hooks added later in an enclosing describe do not reach this
     /// spec.
     /// </summary>
-    public virtual void it(object name, object func)
+    public virtual void it(object name, System.Action func)
     {
         global::UnityScript.Lang.Array testsToRun = global::gunpowder.testsToRun;
 
@@ -252,12 +252,12 @@ public class gunpowder : UnityEngine.MonoBehaviour
         return sceneName = name;
     }
 
-    internal int beforeEachBody(object func)
+    internal int beforeEachBody(System.Action func)
     {
         return beforesToRun.Push(func);
     }
 
-    internal void contextBody(object name, object func)
+    internal void contextBody(object name, System.Action func)
     {
         describe(name, func);
     }
@@ -265,7 +265,7 @@ public class gunpowder : UnityEngine.MonoBehaviour
     /// <summary>
     /// Hooks added inside func are popped on return, so they apply only to specs within this block.
     /// </summary>
-    internal void describeBody(object name, object func)
+    internal void describeBody(object name, System.Action func)
     {
         int count = beforesToRun.length;
 
