@@ -179,6 +179,8 @@ public class gunpowder : UnityEngine.MonoBehaviour
             {
                 global::Boo.Lang.Runtime.RuntimeServices.InvokeCallable(simulationCallback, new object[0]);
 
+                updateTestResults();
+
                 simulation = false;
 
                 resetScene();
@@ -206,6 +208,9 @@ public class gunpowder : UnityEngine.MonoBehaviour
 
         // Pending specs were already counted in it(), so queued specs are added here.
         testCount = checked(testCount + testsToRun.length);
+
+        // With no spec to run, the same load logs the summary.
+        if (testsToRun.length == 0) testsFinished = true;
 
         // Runs the first spec at once, in this same scene load.
         Start();

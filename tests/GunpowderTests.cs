@@ -18,6 +18,7 @@ public class GunpowderTests
             {
                 beforeEach(() => loadScene("test"));
                 it("fails", () => expect(1).toEqual(5));
+                it("fails after a simulation", () => _().simulate.movement("forward", 1, () => expect(2).toEqual(6)));
             });
         }
     }
@@ -61,7 +62,17 @@ public class GunpowderTests
 
         var (output, errors) = Run(() => Application.Run("test", () => gunpowder.simulation));
 
-        Assert.Equal("Expected 1 to equal 5", errors.Trim());
-        Assert.Contains("FAIL: 1 tests, 1 failures, 0 pending, ", output);
+        Assert.Equal("Expected 1 to equal 5\nExpected 2 to equal 6", errors.Trim().ReplaceLineEndings("\n"));
+        Assert.Contains("FAIL: 2 tests, 2 failures, 0 pending, ", output);
+    }
+
+    [Fact]
+    public void ASuiteWithNoSpecsToRunEndsWithItsSummary()
+    {
+        Application.levels["test"] = () => new GameObject("specs").AddComponent<gunpowder>();
+
+        var (output, _) = Run(() => Application.Run("test", () => gunpowder.simulation));
+
+        Assert.Contains("PASS: 0 tests, 0 failures, 0 pending, ", output);
     }
 }
