@@ -82,11 +82,11 @@ public class Matcher
     public virtual global::Matcher toExist()
     {
         // Both a null and a Null marker count as not existing.
-        bool flag = !global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(_actual, null);
+        bool exists = !global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(_actual, null);
 
-        if (flag) flag = !global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(_actual), typeof(global::Null));
+        if (exists) exists = !global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(_actual), typeof(global::Null));
 
-        bool flag2 = flag;
+        bool flag2 = exists;
 
         if (global::Boo.Lang.Runtime.RuntimeServices.ToBool(_negate))
         {

@@ -22,16 +22,16 @@ public class Selector
 
     public virtual void moveTo(object x, object y, object z)
     {
-        global::UnityEngine.Vector3 vector = new UnityEngine.Vector3(global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(x), global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(y), global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(z));
+        global::UnityEngine.Vector3 position = new UnityEngine.Vector3(global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(x), global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(y), global::Boo.Lang.Runtime.RuntimeServices.UnboxSingle(z));
 
-        object obj2 = UnityScript.Lang.UnityRuntimeServices.GetProperty(_gameObject, "transform");
+        object transform = UnityScript.Lang.UnityRuntimeServices.GetProperty(_gameObject, "transform");
 
-        global::Boo.Lang.Runtime.RuntimeServices.SetProperty(obj2, "position", vector);
+        global::Boo.Lang.Runtime.RuntimeServices.SetProperty(transform, "position", position);
 
         // The changed transform value is written back through its owner, so the move reaches the
         // scene object rather than a copy.
         UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {
-        new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(_gameObject, "transform", obj2)
+        new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(_gameObject, "transform", transform)
     });
     }
 

@@ -17,19 +17,19 @@ public class Wrapper
     {
         float input;
 
-        float num = 0;
+        float simulatedInput = 0;
 
         // Each direction drives one axis only, e.g. "left" gives -0.1 on Horizontal and 0 on
         // Vertical.
-        if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "forward") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Vertical")) num = 0.1f;
-        else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "backward") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Vertical")) num = -0.1f;
-        else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "left") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Horizontal")) num = -0.1f;
-        else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "right") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Horizontal")) num = 0.1f;
+        if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "forward") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Vertical")) simulatedInput = 0.1f;
+        else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "backward") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Vertical")) simulatedInput = -0.1f;
+        else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "left") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Horizontal")) simulatedInput = -0.1f;
+        else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(global::gunpowder.simulationDirection, "right") && global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axis, "Horizontal")) simulatedInput = 0.1f;
 
         // The simulated value is chosen even when no direction matched, so an unknown direction
         // reads as 0 on both axes.
         if (global::gunpowder.simulation)
-            input = num;
+            input = simulatedInput;
         else
             input = global::UnityEngine.Input.GetAxis(((global::System.String)(!(axis is global::System.String) ? global::Boo.Lang.Runtime.RuntimeServices.Coerce(axis, typeof(global::System.String)) : axis)));
 

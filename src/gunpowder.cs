@@ -162,9 +162,9 @@ public class gunpowder : UnityEngine.MonoBehaviour
         else
         {
             // Any failure marks the whole run as FAIL.
-            string cssClass = failCount <= 0 ? "PASS: " : "FAIL: ";
+            string status = failCount <= 0 ? "PASS: " : "FAIL: ";
 
-            global::UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(cssClass, (object)testCount), " tests, "), (object)failCount), " failures, "), (object)pendingCount), " pending, "), (object)global::UnityEngine.Time.time), " secs."));
+            global::UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(status, (object)testCount), " tests, "), (object)failCount), " failures, "), (object)pendingCount), " pending, "), (object)global::UnityEngine.Time.time), " secs."));
         }
     }
 
@@ -276,9 +276,9 @@ public class gunpowder : UnityEngine.MonoBehaviour
 
         global::Boo.Lang.Runtime.RuntimeServices.InvokeCallable(func, new object[0]);
 
-        int difference = beforesToRun.length;
+        int newCount = beforesToRun.length;
 
-        for (int i = 0; i < checked(difference - count); i = checked(i + 1))
+        for (int i = 0; i < checked(newCount - count); i = checked(i + 1))
         {
             beforesToRun.Pop();
         }
