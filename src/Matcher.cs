@@ -53,7 +53,7 @@ public class Matcher
             // A Selector is unwrapped to its game object, so expectations act on the scene object
             // itself.
             if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(type , typeof(global::Selector))) {
-                _actual = UnityScript.Lang.UnityRuntimeServices.Invoke(actual, "getGameObject", new object[] {}, ((global::System.Type)(typeof(global::UnityEngine.MonoBehaviour))));
+                _actual = UnityScript.Lang.UnityRuntimeServices.Invoke(actual, "getGameObject", new object[] {}, typeof(global::UnityEngine.MonoBehaviour));
             } else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(type , typeof(global::Matcher))) {
                 // Wrapping another Matcher copies only its failed state; _actual stays unset, for
                 // use with toPass and toFail.
@@ -86,13 +86,11 @@ public class Matcher
 
         if (exists) exists = !global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetTypeOf(_actual), typeof(global::Null));
 
-        bool flag2 = exists;
-
         if (global::Boo.Lang.Runtime.RuntimeServices.ToBool(_negate))
         {
-            if (flag2) failed(global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "Expected ", _actual), " not to exist"));
+            if (exists) failed(global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "Expected ", _actual), " not to exist"));
         }
-        else if (!flag2) failed(global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "Expected ", _actual), " to exist"));
+        else if (!exists) failed(global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", global::Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", "Expected ", _actual), " to exist"));
 
         return this;
     }

@@ -15,8 +15,6 @@ public class Wrapper
     /// </summary>
     public virtual float GetAxis(object axis)
     {
-        float input;
-
         float simulatedInput = 0;
 
         // Each direction drives one axis only, e.g. "left" gives -0.1 on Horizontal and 0 on
@@ -29,10 +27,8 @@ public class Wrapper
         // The simulated value is chosen even when no direction matched, so an unknown direction
         // reads as 0 on both axes.
         if (global::gunpowder.simulation)
-            input = simulatedInput;
+            return simulatedInput;
         else
-            input = global::UnityEngine.Input.GetAxis(((global::System.String)(!(axis is global::System.String) ? global::Boo.Lang.Runtime.RuntimeServices.Coerce(axis, typeof(global::System.String)) : axis)));
-
-        return input;
+            return global::UnityEngine.Input.GetAxis(((global::System.String)(!(axis is global::System.String) ? global::Boo.Lang.Runtime.RuntimeServices.Coerce(axis, typeof(global::System.String)) : axis)));
     }
 }

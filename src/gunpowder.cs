@@ -119,13 +119,11 @@ public class gunpowder : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void it(object name, System.Action func)
     {
-        global::UnityScript.Lang.Array testsToRun = global::gunpowder.testsToRun;
-
         global::Boo.Lang.Hash hash = new global::Boo.Lang.Hash();
 
-        ((global::System.Collections.Hashtable)(hash)).Add("befores", new global::UnityScript.Lang.Array(((global::System.Collections.IEnumerable)(global::gunpowder.beforesToRun))));
+        hash.Add("befores", new global::UnityScript.Lang.Array(global::gunpowder.beforesToRun));
 
-        ((global::System.Collections.Hashtable)(hash)).Add("test", func);
+        hash.Add("test", func);
 
         testsToRun.Push(hash);
     }
@@ -140,13 +138,11 @@ public class gunpowder : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        global::gunpowder gunpowder = this;
-
         if (!testsFinished)
         {
             if (testsToRun.length == 0)
             {
-                gunpowder.beginTests();
+                beginTests();
             }
             else
             {
@@ -164,7 +160,7 @@ public class gunpowder : UnityEngine.MonoBehaviour
             // Any failure marks the whole run as FAIL.
             string status = failCount <= 0 ? "PASS: " : "FAIL: ";
 
-            global::UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(status, (object)testCount), " tests, "), (object)failCount), " failures, "), (object)pendingCount), " pending, "), (object)global::UnityEngine.Time.time), " secs."));
+            global::UnityEngine.Debug.Log(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(status, testCount), " tests, "), failCount), " failures, "), pendingCount), " pending, "), global::UnityEngine.Time.time), " secs."));
         }
     }
 
@@ -192,7 +188,7 @@ public class gunpowder : UnityEngine.MonoBehaviour
     {
         UnityScript.Lang.UnityRuntimeServices.Invoke(typeof(global::UnityEngine.Application), "LoadLevel", new object[] {
         sceneName
-    }, ((global::System.Type)(typeof(global::UnityEngine.MonoBehaviour))));
+    }, typeof(global::UnityEngine.MonoBehaviour));
     }
 
     /// <summary>
@@ -295,12 +291,10 @@ public class gunpowder : UnityEngine.MonoBehaviour
     /// </summary>
     internal global::Matcher matchBody(object actual)
     {
-        object value = actual;
-
         global::Boo.Lang.Hash hash = new global::Boo.Lang.Hash();
 
-        ((global::System.Collections.Hashtable)(hash)).Add("showErrors", false);
+        hash.Add("showErrors", false);
 
-        return new Matcher(value, hash);
+        return new Matcher(actual, hash);
     }
 }

@@ -17,21 +17,17 @@ public class player : UnityEngine.MonoBehaviour
 
             float horizontal = global::gunpowder.Input.GetAxis("Horizontal");
 
-            float num = ((global::UnityEngine.Component)(this)).transform.position.x + vertical;
+            global::UnityEngine.Vector3 position = transform.position;
 
-            global::UnityEngine.Vector3 position = ((global::UnityEngine.Component)(this)).transform.position;
+            position.x = transform.position.x + vertical;
 
-            position.x = num;
+            transform.position = position;
 
-            ((global::UnityEngine.Component)(this)).transform.position = position;
+            position = transform.position;
 
-            float num2 = ((global::UnityEngine.Component)(this)).transform.position.z + horizontal;
+            position.z = transform.position.z + horizontal;
 
-            global::UnityEngine.Vector3 position2 = ((global::UnityEngine.Component)(this)).transform.position;
-
-            position2.z = num2;
-
-            ((global::UnityEngine.Component)(this)).transform.position = position2;
+            transform.position = position;
         }
 
         public virtual void Main()
